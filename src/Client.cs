@@ -6,14 +6,17 @@
  * and PasswordDif.
  */
 using System;
+using System.Windows.Forms;
 
 namespace Hack_The_Password_
 {
     public class Client
     {
+        [STAThread]
         public static void Main(string[] args)
         {
-
+            Application.EnableVisualStyles();
+            Application.Run(new Home());
         }
 
         /// <summary>

@@ -397,6 +397,7 @@ namespace Hack_The_Password_
             // 
             // Reload
             // 
+            this.Reload.Enabled = true;
             this.Reload.Tick += new EventHandler(this.Reload_Tick);
             // 
             // HardwareStore
