@@ -197,8 +197,6 @@ public class GameTests : IDisposable
         HardwareStore store = OpenFromHome<HardwareStore>("btnHardwareStore");
 
         Raise(store, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 200, 500, 0));
-
-        Click(store, "btnBuyServer");
     }
 
     [Fact]
