@@ -19,6 +19,10 @@ namespace Hack_The_Password_
             Application.Run(new Home());
         }
 
+        // One generator for every draw: on .NET Framework, Random instances made in the same tick
+        // share a seed and would give the same numbers.
+        private static Random Generator = new Random();
+
         /// <summary>
         /// Hint texts grouped by difficulty level and by the kind of password they describe.
         /// </summary>
@@ -37,14 +41,14 @@ namespace Hack_The_Password_
 
             //Passwords
             int password_numbers = 0;
-            Random generator = new Random();
+            Random generator = Generator;
             // Each pass overwrites the value, so only the fourth draw remains: a non-negative int
             // below int.MaxValue.
             for (int i = 0; i < 4; i++)
             {
                 password_numbers = generator.Next();
             }
-            Random genPW = new Random();
+            Random genPW = Generator;
             string[] Passwords_Dif1 = { "12345678", "87654321", Properties.Settings.Default.ClientAge, "11111111"};
             // Combines stored attributes, e.g. Blue and 34 give "Blue34", Thomas and 34 give
             // "Thomas34", Thomas York gives "ThomasYork", or the address itself.
@@ -56,7 +60,7 @@ namespace Hack_The_Password_
             int List3 = genPW.Next(Passwords_Dif3.Length);
 
             //Selectiong A Password
-            Random Selection = new Random();
+            Random Selection = Generator;
             // The upper bound is exclusive, so the result is 1, 2 or 3 and exactly one branch
             // below runs.
             int passwordNumber = Selection.Next(1, 4);
@@ -83,7 +87,7 @@ namespace Hack_The_Password_
         public static void GenerateClient()
         {
             //Info
-            Random GenName = new Random();
+            Random GenName = Generator;
             string[] FirstName = { "Sherveen", "Breagg", "Thomas", "Synch", "Edgar", "Leonard", "Troy", "Daryl", "Voxel", "Cyrix", "Cordy", "Ruby", "Jinx", "Frances", "Ani", "Proxy", "Kathleen", "Eve", "Aycee", "Ada" };
             string[] SurName = { "York", "Bowman", "Logan", "Snow", "Wise", "Hoover", "McKnight", "Zimmerman", "James", "Clayton", "Lynch", "Small", "Clay", "Cordova", "Koch", "Archer", "Houston", "Petersen", "Page", "Simon" };
             string[] Color = { "Violet", "Blue", "Cyan", "Green", "Yellow", "Orange", "Red", "Black", "White" };
@@ -101,7 +105,7 @@ namespace Hack_The_Password_
 
         public static void Age()
         {
-            Random GenAge = new Random();
+            Random GenAge = Generator;
             int NewAge;
             // Yields 18 to 49, stored as a string so it can be joined into passwords.
             NewAge = GenAge.Next(18, 50);

@@ -52,6 +52,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 5000))
                 {
                     Properties.Settings.Default.ServerNumber = 1;
+                    Properties.Settings.Default.Money -= 5000;
                     labServer.Text = "Server Nr. 2";
                     btnBuyServer.Text = "$25000";
                 }
@@ -61,6 +62,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 25000))
                 {
                     Properties.Settings.Default.ServerNumber = 2;
+                    Properties.Settings.Default.Money -= 25000;
                     labServer.Text = "Server Nr. 3";
                     btnBuyServer.Text = "$100000";
                 }
@@ -70,6 +72,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 100000))
                 {
                     Properties.Settings.Default.ServerNumber = 3;
+                    Properties.Settings.Default.Money -= 100000;
                     labServer.Text = "Server Nr. 4";
                     btnBuyServer.Text = "$250000";
                 }
@@ -79,6 +82,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 250000))
                 {
                     Properties.Settings.Default.ServerNumber = 4;
+                    Properties.Settings.Default.Money -= 250000;
                     labServer.Text = "Server Nr. 5";
                     btnBuyServer.Text = "$950000";
                 }
@@ -88,6 +92,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 950000))
                 {
                     Properties.Settings.Default.ServerNumber = 5;
+                    Properties.Settings.Default.Money -= 950000;
                     labServer.Text = "Server Nr. 6";
                     btnBuyServer.Text = "$10000000";
                 }
@@ -97,6 +102,7 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 10000000))
                 {
                     Properties.Settings.Default.ServerNumber = 6;
+                    Properties.Settings.Default.Money -= 10000000;
                     labServer.Text = "Server (Sold out)";
                     btnBuyServer.Text = "$-/-";
                 }
@@ -111,9 +117,10 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 4000))
                 {
                     Properties.Settings.Default.InternetNumber = 1;
-                    labInternet.Text = "Internet Upgrade 1";
+                    Properties.Settings.Default.Money -= 4000;
+                    labInternet.Text = "Internet Upgrade 2";
                     btnBuyInternet.Text = "$75000";
-                    pbInternet.Image = Properties.Resources.wifi_1;
+                    pbInternet.Image = Properties.Resources.wifi_2;
                 }
 
             }
@@ -122,19 +129,21 @@ namespace Hack_The_Password_
                 if (!(Properties.Settings.Default.Money < 75000))
                 {
                     Properties.Settings.Default.InternetNumber = 2;
-                    labInternet.Text = "Internet Upgrade 2";
-                    btnBuyInternet.Text = "$75000";
-                    pbInternet.Image = Properties.Resources.wifi_2;
+                    Properties.Settings.Default.Money -= 75000;
+                    labInternet.Text = "Internet Upgrade 3";
+                    btnBuyInternet.Text = "$600000";
+                    pbInternet.Image = Properties.Resources.wifi_3;
                 }
             }
             else if (Properties.Settings.Default.InternetNumber == 2)
             {
-                if (!(Properties.Settings.Default.Money < 75000))
+                if (!(Properties.Settings.Default.Money < 600000))
                 {
                     Properties.Settings.Default.InternetNumber = 3;
-                    labInternet.Text = "Internet Upgrade 3";
-                    btnBuyInternet.Text = "$600000";
-                    pbInternet.Image = Properties.Resources.wifi_3;
+                    Properties.Settings.Default.Money -= 600000;
+                    labInternet.Text = "Internet (Max)";
+                    btnBuyInternet.Text = "$-/-";
+                    pbInternet.Image = Properties.Resources.wifi_4;
                 }
             }
             else if (Properties.Settings.Default.InternetNumber == 3)
@@ -232,8 +241,8 @@ namespace Hack_The_Password_
             }
             else if (Properties.Settings.Default.InternetNumber == 3)
             {
-                labInternet.Text = "Internet Upgrade 4";
-                btnBuyInternet.Text = "$15000000";
+                labInternet.Text = "Internet (Max)";
+                btnBuyInternet.Text = "$-/-";
                 pbInternet.Image = Properties.Resources.wifi_4;
             }
         }

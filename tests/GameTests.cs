@@ -139,9 +139,9 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void Store_BuyingMovesTheTiersOnAndTooLittleMoneyIsRefused()
+    public void Store_BuyingPaysTheShownPriceAndTooLittleMoneyIsRefused()
     {
-        Settings.Default.Money = 5000;
+        Settings.Default.Money = 9000;
         Settings.Default.ServerNumber = 0;
         Settings.Default.InternetNumber = 0;
         HardwareStore store = OpenFromHome<HardwareStore>("btnHardwareStore");
@@ -150,34 +150,39 @@ public class GameTests : IDisposable
         Click(store, "btnBuyInternet");
         Assert.Equal("Server Nr. 2", Find(store, "labServer").Text);
         Assert.Equal("$25000", Find(store, "btnBuyServer").Text);
+        Settings.Default.Reload();
+        Assert.Equal(0, Settings.Default.Money);
 
-        Settings.Default.Money = 0;
         Click(store, "btnBuyServer");
         Click(store, "btnBuyInternet");
         Assert.Equal("Server Nr. 2", Find(store, "labServer").Text);
         Settings.Default.Reload();
         Assert.Equal(1, Settings.Default.ServerNumber);
         Assert.Equal(1, Settings.Default.InternetNumber);
+
+        Settings.Default.InternetNumber = 2;
+        Settings.Default.Money = 75000;
+        Click(store, "btnBuyInternet");
+        Settings.Default.Reload();
+        Assert.Equal(2, Settings.Default.InternetNumber);
+        Assert.Equal(75000, Settings.Default.Money);
     }
 
     [Fact]
-    public void Store_ReloadTimerBringsTheInternetTierInLineAfterABuy()
+    public void Store_ReloadTimerShowsAnInternetTierChangedElsewhere()
     {
-        Settings.Default.Money = 4000;
         Settings.Default.InternetNumber = 0;
         HardwareStore store = OpenFromHome<HardwareStore>("btnHardwareStore");
 
-        Click(store, "btnBuyInternet");
+        Settings.Default.InternetNumber = 2;
         for (int i = 0; i < 50; i++)
         {
             Application.DoEvents();
             Thread.Sleep(10);
         }
 
-        Assert.Equal("Internet Upgrade 2", Find(store, "labInternet").Text);
-        Assert.Equal("$75000", Find(store, "btnBuyInternet").Text);
-        Settings.Default.Reload();
-        Assert.Equal(1, Settings.Default.InternetNumber);
+        Assert.Equal("Internet Upgrade 3", Find(store, "labInternet").Text);
+        Assert.Equal("$600000", Find(store, "btnBuyInternet").Text);
     }
 
     [Fact]

@@ -42,12 +42,6 @@ namespace Hack_The_Password_.Properties {
             }
         }
         
-        internal static global::System.Drawing.Bitmap wifi_1 {
-            get {
-                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("wifi_1")));
-            }
-        }
-        
         internal static global::System.Drawing.Bitmap wifi_2 {
             get {
                 return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("wifi_2")));
