@@ -41,29 +41,26 @@ namespace Hack_The_Password_
 
             //Passwords
             int password_numbers = 0;
-            Random generator = Generator;
             // Each pass overwrites the value, so only the fourth draw remains: a non-negative int
             // below int.MaxValue.
             for (int i = 0; i < 4; i++)
             {
-                password_numbers = generator.Next();
+                password_numbers = Generator.Next();
             }
-            Random genPW = Generator;
             string[] Passwords_Dif1 = { "12345678", "87654321", Properties.Settings.Default.ClientAge, "11111111"};
             // Combines stored attributes, e.g. Blue and 34 give "Blue34", Thomas and 34 give
             // "Thomas34", Thomas York gives "ThomasYork", or the address itself.
             string[] Passwords_Dif2 = { Properties.Settings.Default.ClientColor + Properties.Settings.Default.ClientAge, Properties.Settings.Default.ClientFirstName + Properties.Settings.Default.ClientAge, Properties.Settings.Default.ClientFirstName + Properties.Settings.Default.ClientSurname, EMail };
             string[] Passwords_Dif3 = { password_numbers.ToString(), password_numbers.ToString() };
             // Next(n) returns 0 to n-1, so each index is valid for its array.
-            int List1 = genPW.Next(Passwords_Dif1.Length);
-            int List2 = genPW.Next(Passwords_Dif2.Length);
-            int List3 = genPW.Next(Passwords_Dif3.Length);
+            int List1 = Generator.Next(Passwords_Dif1.Length);
+            int List2 = Generator.Next(Passwords_Dif2.Length);
+            int List3 = Generator.Next(Passwords_Dif3.Length);
 
             //Selectiong A Password
-            Random Selection = Generator;
             // The upper bound is exclusive, so the result is 1, 2 or 3 and exactly one branch
             // below runs.
-            int passwordNumber = Selection.Next(1, 4);
+            int passwordNumber = Generator.Next(1, 4);
             if (passwordNumber == 1)
             {
                 Properties.Settings.Default.Password = Passwords_Dif1[List1];
@@ -87,13 +84,12 @@ namespace Hack_The_Password_
         public static void GenerateClient()
         {
             //Info
-            Random GenName = Generator;
             string[] FirstName = { "Sherveen", "Breagg", "Thomas", "Synch", "Edgar", "Leonard", "Troy", "Daryl", "Voxel", "Cyrix", "Cordy", "Ruby", "Jinx", "Frances", "Ani", "Proxy", "Kathleen", "Eve", "Aycee", "Ada" };
             string[] SurName = { "York", "Bowman", "Logan", "Snow", "Wise", "Hoover", "McKnight", "Zimmerman", "James", "Clayton", "Lynch", "Small", "Clay", "Cordova", "Koch", "Archer", "Houston", "Petersen", "Page", "Simon" };
             string[] Color = { "Violet", "Blue", "Cyan", "Green", "Yellow", "Orange", "Red", "Black", "White" };
-            int Choice1 = GenName.Next(FirstName.Length);
-            int Choice2 = GenName.Next(SurName.Length);
-            int Choice3 = GenName.Next(Color.Length);
+            int Choice1 = Generator.Next(FirstName.Length);
+            int Choice2 = Generator.Next(SurName.Length);
+            int Choice3 = Generator.Next(Color.Length);
             Properties.Settings.Default.ClientFirstName = FirstName[Choice1];
             Properties.Settings.Default.ClientSurname = SurName[Choice2];
             Properties.Settings.Default.ClientColor = Color[Choice3];
@@ -105,10 +101,9 @@ namespace Hack_The_Password_
 
         public static void Age()
         {
-            Random GenAge = Generator;
             int NewAge;
             // Yields 18 to 49, stored as a string so it can be joined into passwords.
-            NewAge = GenAge.Next(18, 50);
+            NewAge = Generator.Next(18, 50);
             Properties.Settings.Default.ClientAge = NewAge.ToString();
         }
     }
