@@ -98,20 +98,17 @@ namespace Hack_The_Password_
                     LineNumber++;
                     if (LineNumber == 1)
                     {
-                        string EncryptedData_1 = item;
-                        string DecryptedData_1 = Decrypt(EncryptedData_1);
+                        string DecryptedData_1 = Decrypt(item);
                         Properties.Settings.Default.InternetNumber = int.Parse(DecryptedData_1);
                     }
                     else if (LineNumber == 2)
                     {
-                        string EncryptedData_2 = item;
-                        string DecryptedData_2 = Decrypt(EncryptedData_2);
+                        string DecryptedData_2 = Decrypt(item);
                         Properties.Settings.Default.Money = int.Parse(DecryptedData_2);
                     } 
                     else if (LineNumber == 3)
                     {
-                        string EncryptedData_3 = item;
-                        string DecryptedData_3 = Decrypt(EncryptedData_3);
+                        string DecryptedData_3 = Decrypt(item);
                         Properties.Settings.Default.ServerNumber = int.Parse(DecryptedData_3);
                     }
                     // Runs once per line, so each value is persisted as soon as it is parsed.
